@@ -1,0 +1,49 @@
+using Newtonsoft.Json;
+using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Cache;
+
+namespace Windy.Updater {
+    static class Program {
+        [STAThread]
+        static void Main(string[] args) {
+
+            var url = args[0];
+            var tempPath = "windy update.exe";
+
+            using (var w = new WebClient()) {
+                w.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+                w.DownloadFile(new Uri(url), tempPath);
+            }
+
+            var procs = Process.GetProcessesByName("windy");
+            foreach(var proc in procs) {
+                proc.Kill();
+                System.Threading.Thread.Sleep(2000);
+                proc.WaitForExit();
+                proc.Dispose();
+            }
+            System.Threading.Thread.Sleep(2000);
+
+            Process p = new Process();
+            p.StartInfo.FileName = "windy update.exe";
+            p.StartInfo.Arguments = " /S";
+            p.Start();
+            p.WaitForExit();
+
+            Process p2 = new Process();
+            p2.StartInfo.FileName = "Windy.exe";
+            p2.Start();
+        }
+    }
+
+    [Serializable]
+    public class Response {
+        [JsonProperty(PropertyName = "ver")]
+        public string ver { get; set; }
+
+        [JsonProperty(PropertyName = "url")]
+        public string url { get; set; }
+    }
+}
