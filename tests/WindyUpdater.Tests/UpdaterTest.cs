@@ -48,9 +48,9 @@ namespace Windy.Updater.Tests
                 using var updater = Process.Start(start);
                 var output = await updater.StandardOutput.ReadToEndAsync();
                 Assert.True(updater.WaitForExit(60000));
-                await served;
-
+                // Checked before waiting on the server, which an updater that never connects would leave waiting.
                 Assert.Equal(0, updater.ExitCode);
+                await served;
                 Assert.Equal(installer, File.ReadAllBytes(Path.Combine(folder, "windy update.exe")));
                 Assert.True(launcher.HasExited);
                 Assert.Contains("installed /S", output);
