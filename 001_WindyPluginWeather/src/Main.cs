@@ -203,7 +203,7 @@ namespace Windy.Plugin.Weather
                             // Kept so SetTheme can restyle the control currently shown.
                             currentResultControl = new WeatherResultControl(new ResultControlModel()
                             {
-                                diffCloudText = (responseData.diff == 0) ? "어제와 같음":string.Format("어제보다 {0}도 {1} / {2}", Math.Abs((int)responseData.diff), ((responseData.diff>0) ?"높음":"낮음"), cloud),
+                                diffCloudText = (responseData.diff == 0) ? "어제와 같음":string.Format("어제보다 {0}도 {1} / {2}", Math.Abs(responseData.diff), ((responseData.diff>0) ?"높음":"낮음"), cloud),
                                 pm10Text = pm10Text,
                                 temp = string.Format("{0}°", (int)temp),
                                 image = MakeBitmap(first.cloud),
