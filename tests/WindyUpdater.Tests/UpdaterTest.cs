@@ -43,7 +43,7 @@ namespace Windy.Updater.Tests
             try
             {
                 var start = new ProcessStartInfo("mono") { WorkingDirectory = folder, RedirectStandardOutput = true };
-                start.ArgumentList.Add(Built("002_WindyUpdater", "WindyUpdater.exe"));
+                start.ArgumentList.Add(Built("WindyUpdater", "WindyUpdater.exe"));
                 start.ArgumentList.Add(url);
                 using var updater = Process.Start(start);
                 var output = await updater.StandardOutput.ReadToEndAsync();
