@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Windows.Controls;
+using System.Windows.Media.Imaging;
 using Windy.Infrastructure.Storage;
 using Windy.Plugin.Infrastructure;
 using Windy.Plugin.SharedCommands;
@@ -102,7 +104,7 @@ namespace Windy.Plugin.Weather
 
                 // Get the response.
                 ResponseData responseData = null;
-                using (System.IO.StreamReader httpWebStreamReader = new System.IO.StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
+                using (StreamReader httpWebStreamReader = new StreamReader(request.GetResponse().GetResponseStream()))
                 {
                     var responseText = httpWebStreamReader.ReadToEnd();
                     // Null JSON values are skipped, so a null diff stays 0 and reads as "same as
@@ -111,7 +113,6 @@ namespace Windy.Plugin.Weather
                 }
                 // First() throws on an empty data list; the catch below then returns no results.
                 var first = responseData.data.First();
-                var temp = first.temp;
                 string cloud = "";
  
                 // Unknown cloud codes leave the text empty, but the icon path still uses the raw
@@ -172,9 +173,7 @@ namespace Windy.Plugin.Weather
                     pm10Text += "매우나쁨";
                 }
 
-                var datas = responseData.data;
-
-                foreach (var data in datas)
+                foreach (var data in responseData.data)
                 {
                     // Bitmaps are built here on the query thread; MakeBitmap freezes them so the
                     // UI thread can use them.
@@ -205,9 +204,9 @@ namespace Windy.Plugin.Weather
                             {
                                 diffCloudText = (responseData.diff == 0) ? "어제와 같음":string.Format("어제보다 {0}도 {1} / {2}", Math.Abs(responseData.diff), ((responseData.diff>0) ?"높음":"낮음"), cloud),
                                 pm10Text = pm10Text,
-                                temp = string.Format("{0}°", (int)temp),
+                                temp = string.Format("{0}°", (int)first.temp),
                                 image = MakeBitmap(first.cloud),
-                                datas = datas, Theme = theme
+                                datas = responseData.data, Theme = theme
                              });
                             return currentResultControl;
                         }
@@ -254,21 +253,21 @@ namespace Windy.Plugin.Weather
 
 
 
-        public System.Windows.Controls.Control CreateSettingPanel()
+        public Control CreateSettingPanel()
         {
-            return new System.Windows.Controls.Control();
+            return new Control();
         }
 
 
 
-        public System.Windows.Media.Imaging.BitmapImage MakeBitmap(string file)
+        public BitmapImage MakeBitmap(string file)
         {
-            System.Windows.Media.Imaging.BitmapImage ret = new System.Windows.Media.Imaging.BitmapImage();
+            BitmapImage ret = new BitmapImage();
             ret.BeginInit();
             // Paths are absolute under the plugin directory, e.g. "<dir>\Images\sunny.png".
-            ret.UriSource = new System.Uri(@Context.CurrentPluginMetadata.PluginDirectory + "\\Images\\" + file + ".png", UriKind.Absolute);
+            ret.UriSource = new Uri(Context.CurrentPluginMetadata.PluginDirectory + "\\Images\\" + file + ".png", UriKind.Absolute);
             // OnLoad reads the whole file during EndInit, so the file is not held open afterwards.
-            ret.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
+            ret.CacheOption = BitmapCacheOption.OnLoad;
             ret.EndInit();
 
             // Freezing is required before the image can be used on a thread other than the one
