@@ -71,7 +71,7 @@ namespace Windy.Plugin.Weather
             // Lowest match position wins, so a name that starts with the text beats one containing
             // it later; ties keep the earlier entry. If nothing matches, the first city in the
             // list is used.
-            int max = -1;
+            int minIndex = -1;
             foreach(var v in geos)
             {
                 // An empty search is contained in every name at index 0, so it selects the first
@@ -79,10 +79,10 @@ namespace Windy.Plugin.Weather
                 if(v.name.Contains(search))
                 {
                     var index = v.name.IndexOf(search);
-                    if (max == -1 || max > index)
+                    if (minIndex == -1 || minIndex > index)
                     {
                         res = v;
-                        max = index;
+                        minIndex = index;
                     }
                 }
             }
