@@ -235,14 +235,14 @@ namespace Windy.Plugin.Weather
 
         public string GetTranslatedPluginTitle()
         {
-            return Context.API.GetTranslation("Windy_plugin_calculator_plugin_name");
+            return Context.API.GetTranslation("Windy_plugin_weather_plugin_name");
         }
 
 
 
         public string GetTranslatedPluginDescription()
         {
-            return Context.API.GetTranslation("Windy_plugin_calculator_plugin_description");
+            return Context.API.GetTranslation("Windy_plugin_weather_plugin_description");
         }
 
 
