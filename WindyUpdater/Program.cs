@@ -3,6 +3,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Cache;
+using System.Threading;
 
 namespace Windy.Updater {
     static class Program {
@@ -20,11 +21,11 @@ namespace Windy.Updater {
             var procs = Process.GetProcessesByName("windy");
             foreach(var proc in procs) {
                 proc.Kill();
-                System.Threading.Thread.Sleep(2000);
+                Thread.Sleep(2000);
                 proc.WaitForExit();
                 proc.Dispose();
             }
-            System.Threading.Thread.Sleep(2000);
+            Thread.Sleep(2000);
 
             Process p = new Process();
             p.StartInfo.FileName = "windy update.exe";
