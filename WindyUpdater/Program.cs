@@ -27,15 +27,15 @@ namespace Windy.Updater {
             }
             Thread.Sleep(2000);
 
-            Process p = new Process();
-            p.StartInfo.FileName = "windy update.exe";
-            p.StartInfo.Arguments = " /S";
-            p.Start();
-            p.WaitForExit();
+            Process installer = new Process();
+            installer.StartInfo.FileName = tempPath;
+            installer.StartInfo.Arguments = " /S";
+            installer.Start();
+            installer.WaitForExit();
 
-            Process p2 = new Process();
-            p2.StartInfo.FileName = "Windy.exe";
-            p2.Start();
+            Process launcher = new Process();
+            launcher.StartInfo.FileName = "Windy.exe";
+            launcher.Start();
         }
     }
 
